@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using metaphor.opengfd.ReloadedFFI.Hooks;
+using Xunit;
+
+namespace metaphor.opengfd.Tests {
+
+public unsafe class HooksTests {
+    private static readonly Type[] Classes = {
+        typeof(Hooks_7DAEF593B8EA06B), typeof(Hooks_8180DA474227C0E9),
+        typeof(Hooks_B7FDED6DC0A7CFE0), typeof(Hooks_E342A4B7B6983E36),
+    };
+
+    private static IEnumerable<MethodInfo> Externs() =>
+        Classes.SelectMany(c => c.GetMethods(BindingFlags.Static | BindingFlags.NonPublic))
+            .Where(m => m.GetCustomAttribute<DllImportAttribute>() != null);
+
+    // The native side holds these, so they stay alive for the whole run.
+    private static readonly List<(nint Player, int Id)> Cues = new();
+    private static readonly Hooks_8180DA474227C0E9.tplSoundPlayerPlayCueDelegate PlayCue =
+        (player, id) => Cues.Add(((nint)player, id));
+    private static nint _exec;
+    private static bool _startResult;
+    private static readonly Hooks_B7FDED6DC0A7CFE0.gfd_win32_startDelegate Start = exec => {
+        _exec = (nint)exec;
+        return _startResult;
+    };
+
+    [Fact]
+    public void EverySetterReturnsTheAddressAtItsOffset() {
+        var setters = Externs().Where(m => m.Name.StartsWith("set_")).ToList();
+        Assert.Equal(25, setters.Count);
+        foreach (var setter in setters) {
+            var low = (nint)Pointer.Unbox(setter.Invoke(null, new object[] { (nuint)0x10 })!);
+            var high = (nint)Pointer.Unbox(setter.Invoke(null, new object[] { (nuint)0x2345 })!);
+            Assert.True(high - low == 0x2335, setter.Name);
+        }
+    }
+
+    [Fact]
+    public void EveryDllImportIsExported() {
+        var library = NativeLibrary.Load("opengfd_reloaded", typeof(Hooks_7DAEF593B8EA06B).Assembly, null);
+        var missing = Externs().Select(m => m.GetCustomAttribute<DllImportAttribute>()!.EntryPoint ?? m.Name)
+            .Where(entry => !NativeLibrary.TryGetExport(library, entry, out _));
+        Assert.Empty(missing);
+    }
+
+    [Fact]
+    public void PlayedCuesReachTheRegisteredCallback() {
+        Hooks_8180DA474227C0E9.__HOOK_SET_TPLSOUNDPLAYERPLAYCUE(
+            (delegate* unmanaged[Stdcall]<byte*, int, void>)Marshal.GetFunctionPointerForDelegate(PlayCue));
+        var player = (byte*)0x1234;
+        Hooks_8180DA474227C0E9.tplSoundPlayerPlayCue(player, 7);
+        Hooks_8180DA474227C0E9.tplSoundPlayerPlayCue(player, 42);
+        Assert.Equal(new[] { ((nint)player, 7), ((nint)player, 42) }, Cues);
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void StartReturnsWhatTheRegisteredCallbackReturns(bool result) {
+        Hooks_B7FDED6DC0A7CFE0.__HOOK_SET_GFD_WIN32_START(
+            (delegate* unmanaged[Stdcall]<byte*, bool>)Marshal.GetFunctionPointerForDelegate(Start));
+        _startResult = result;
+        var exec = (byte*)0x5678;
+        Assert.Equal(result, Hooks_B7FDED6DC0A7CFE0.gfd_win32_start(exec));
+        Assert.Equal((nint)exec, _exec);
+    }
+
+    [Fact]
+    public void EveryDelegateMirrorsItsExtern() {
+        var externs = Externs().ToDictionary(m => m.Name);
+        var delegates = Classes.SelectMany(c => c.GetNestedTypes(BindingFlags.NonPublic))
+            .Where(t => t.Name.EndsWith("Delegate")).ToList();
+        Assert.Equal(28, delegates.Count);
+        foreach (var type in delegates) {
+            var invoke = type.GetMethod("Invoke")!;
+            Assert.True(externs.TryGetValue(type.Name[..^"Delegate".Length], out var native), type.Name);
+            Assert.Equal(native.ReturnType, invoke.ReturnType);
+            Assert.Equal(native.GetParameters().Select(p => p.ParameterType),
+                invoke.GetParameters().Select(p => p.ParameterType));
+        }
+    }
+}
+
+}
