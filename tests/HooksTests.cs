@@ -43,7 +43,7 @@ public unsafe class HooksTests {
     [Fact]
     public void EveryDllImportIsExported() {
         var library = NativeLibrary.Load("opengfd_reloaded", typeof(Hooks_7DAEF593B8EA06B).Assembly, null);
-        var missing = Externs().Select(m => m.GetCustomAttribute<DllImportAttribute>()!.EntryPoint ?? m.Name)
+        var missing = Externs().Select(m => m.GetCustomAttribute<DllImportAttribute>()!.EntryPoint)
             .Where(entry => !NativeLibrary.TryGetExport(library, entry, out _));
         Assert.Empty(missing);
     }
