@@ -10,7 +10,7 @@ namespace metaphor.opengfd.Tests {
 
 public unsafe class HooksTests {
     private static readonly Type[] Classes = {
-        typeof(Hooks_7DAEF593B8EA06B), typeof(Hooks_8180DA474227C0E9),
+        typeof(GraphicsHooks), typeof(Hooks_8180DA474227C0E9),
         typeof(Hooks_B7FDED6DC0A7CFE0), typeof(Hooks_E342A4B7B6983E36),
     };
 
@@ -42,7 +42,7 @@ public unsafe class HooksTests {
 
     [Fact]
     public void EveryDllImportIsExported() {
-        var library = NativeLibrary.Load("opengfd_reloaded", typeof(Hooks_7DAEF593B8EA06B).Assembly, null);
+        var library = NativeLibrary.Load("opengfd_reloaded", typeof(GraphicsHooks).Assembly, null);
         var missing = Externs().Select(m => m.GetCustomAttribute<DllImportAttribute>()!.EntryPoint)
             .Where(entry => !NativeLibrary.TryGetExport(library, entry, out _));
         Assert.Empty(missing);

@@ -9,7 +9,7 @@ namespace metaphor.opengfd.ReloadedFFI.Hooks {
 /// native library. The matching __HOOK_SET_* entry hands over the address of the callback to use.
 /// The order in which the two are called per hook is decided by the caller.
 /// </summary>
-internal static unsafe class Hooks_7DAEF593B8EA06B {
+internal static unsafe class GraphicsHooks {
     /// <summary>
     /// Every DllImport below repeats this library name as a literal, so renaming the library means
     /// editing each attribute as well as this constant.
