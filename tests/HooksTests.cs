@@ -10,7 +10,7 @@ namespace metaphor.opengfd.Tests {
 
 public unsafe class HooksTests {
     private static readonly Type[] Classes = {
-        typeof(GraphicsHooks), typeof(Hooks_8180DA474227C0E9),
+        typeof(GraphicsHooks), typeof(FileAndSoundHooks),
         typeof(Hooks_B7FDED6DC0A7CFE0), typeof(Hooks_E342A4B7B6983E36),
     };
 
@@ -20,7 +20,7 @@ public unsafe class HooksTests {
 
     // The native side holds these, so they stay alive for the whole run.
     private static readonly List<(nint Player, int Id)> Cues = new();
-    private static readonly Hooks_8180DA474227C0E9.tplSoundPlayerPlayCueDelegate PlayCue =
+    private static readonly FileAndSoundHooks.tplSoundPlayerPlayCueDelegate PlayCue =
         (player, id) => Cues.Add(((nint)player, id));
     private static nint _exec;
     private static bool _startResult;
@@ -50,11 +50,11 @@ public unsafe class HooksTests {
 
     [Fact]
     public void PlayedCuesReachTheRegisteredCallback() {
-        Hooks_8180DA474227C0E9.__HOOK_SET_TPLSOUNDPLAYERPLAYCUE(
+        FileAndSoundHooks.__HOOK_SET_TPLSOUNDPLAYERPLAYCUE(
             (delegate* unmanaged[Stdcall]<byte*, int, void>)Marshal.GetFunctionPointerForDelegate(PlayCue));
         var player = (byte*)0x1234;
-        Hooks_8180DA474227C0E9.tplSoundPlayerPlayCue(player, 7);
-        Hooks_8180DA474227C0E9.tplSoundPlayerPlayCue(player, 42);
+        FileAndSoundHooks.tplSoundPlayerPlayCue(player, 7);
+        FileAndSoundHooks.tplSoundPlayerPlayCue(player, 42);
         Assert.Equal(new[] { ((nint)player, 7), ((nint)player, 42) }, Cues);
     }
 

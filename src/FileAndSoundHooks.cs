@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 
 namespace metaphor.opengfd.ReloadedFFI.Hooks {
 
-internal static unsafe class Hooks_8180DA474227C0E9 {
+internal static unsafe class FileAndSoundHooks {
     private const string __DllName = "opengfd_reloaded";
 
     /// <summary>
