@@ -2,7 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using static metaphor.opengfd.ReloadedFFI.Hooks.GraphicsHooks;
 using static metaphor.opengfd.ReloadedFFI.Hooks.FileAndSoundHooks;
-using static metaphor.opengfd.ReloadedFFI.Hooks.Hooks_B7FDED6DC0A7CFE0;
+using static metaphor.opengfd.ReloadedFFI.Hooks.StartupHooks;
 using static metaphor.opengfd.ReloadedFFI.Hooks.Hooks_E342A4B7B6983E36;
 
 namespace metaphor.opengfd.Example {

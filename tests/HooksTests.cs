@@ -11,7 +11,7 @@ namespace metaphor.opengfd.Tests {
 public unsafe class HooksTests {
     private static readonly Type[] Classes = {
         typeof(GraphicsHooks), typeof(FileAndSoundHooks),
-        typeof(Hooks_B7FDED6DC0A7CFE0), typeof(Hooks_E342A4B7B6983E36),
+        typeof(StartupHooks), typeof(Hooks_E342A4B7B6983E36),
     };
 
     private static IEnumerable<MethodInfo> Externs() =>
@@ -24,7 +24,7 @@ public unsafe class HooksTests {
         (player, id) => Cues.Add(((nint)player, id));
     private static nint _exec;
     private static bool _startResult;
-    private static readonly Hooks_B7FDED6DC0A7CFE0.gfd_win32_startDelegate Start = exec => {
+    private static readonly StartupHooks.gfd_win32_startDelegate Start = exec => {
         _exec = (nint)exec;
         return _startResult;
     };
@@ -62,11 +62,11 @@ public unsafe class HooksTests {
     [InlineData(true)]
     [InlineData(false)]
     public void StartReturnsWhatTheRegisteredCallbackReturns(bool result) {
-        Hooks_B7FDED6DC0A7CFE0.__HOOK_SET_GFD_WIN32_START(
+        StartupHooks.__HOOK_SET_GFD_WIN32_START(
             (delegate* unmanaged[Stdcall]<byte*, bool>)Marshal.GetFunctionPointerForDelegate(Start));
         _startResult = result;
         var exec = (byte*)0x5678;
-        Assert.Equal(result, Hooks_B7FDED6DC0A7CFE0.gfd_win32_start(exec));
+        Assert.Equal(result, StartupHooks.gfd_win32_start(exec));
         Assert.Equal((nint)exec, _exec);
     }
 

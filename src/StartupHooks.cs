@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 
 namespace metaphor.opengfd.ReloadedFFI.Hooks {
 
-internal static unsafe class Hooks_B7FDED6DC0A7CFE0 {
+internal static unsafe class StartupHooks {
     private const string __DllName = "opengfd_reloaded";
 
     /// <summary>
