@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 using static metaphor.opengfd.ReloadedFFI.Hooks.GraphicsHooks;
 using static metaphor.opengfd.ReloadedFFI.Hooks.FileAndSoundHooks;
 using static metaphor.opengfd.ReloadedFFI.Hooks.StartupHooks;
-using static metaphor.opengfd.ReloadedFFI.Hooks.Hooks_E342A4B7B6983E36;
+using static metaphor.opengfd.ReloadedFFI.Hooks.CoreHooks;
 
 namespace metaphor.opengfd.Example {
 

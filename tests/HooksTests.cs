@@ -11,7 +11,7 @@ namespace metaphor.opengfd.Tests {
 public unsafe class HooksTests {
     private static readonly Type[] Classes = {
         typeof(GraphicsHooks), typeof(FileAndSoundHooks),
-        typeof(StartupHooks), typeof(Hooks_E342A4B7B6983E36),
+        typeof(StartupHooks), typeof(CoreHooks),
     };
 
     private static IEnumerable<MethodInfo> Externs() =>

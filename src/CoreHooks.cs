@@ -5,7 +5,7 @@ using System.Runtime.CompilerServices;
 
 namespace metaphor.opengfd.ReloadedFFI.Hooks {
 
-internal static unsafe class Hooks_E342A4B7B6983E36 {
+internal static unsafe class CoreHooks {
     private const string __DllName = "opengfd_reloaded";
 
     /// <summary>
