@@ -1,7 +1,7 @@
 /* Stand-in of the native library opengfd_reloaded, which hooks into the game; neither the library
  * nor the game is available here. A zeroed buffer stands for the game image: each set_* entry
- * returns the address at the given offset in it, each __HOOK_SET_* entry keeps the address it is
- * handed and prints it, and the two typed registrations keep the callbacks that the calls run. */
+ * returns the address at the given offset in it, each __HOOK_SET_* entry prints the address it is
+ * handed, and the two typed registrations keep the callbacks that the calls run. */
 #include <stdbool.h>
 #include <stdint.h>
 #include <stdio.h>
@@ -22,8 +22,7 @@ static void print_address(const char *name, uintptr_t address)
     uint8_t *name(uintptr_t ofs) { return (uint8_t *)((uintptr_t)image + ofs); }
 
 #define HOOK_SET(name) \
-    static uintptr_t name##_cb; \
-    void __HOOK_SET_##name(uintptr_t cb) { name##_cb = cb; print_address(__func__, cb); }
+    void __HOOK_SET_##name(uintptr_t cb) { print_address(__func__, cb); }
 
 SET(set_gfd_global_hook)
 SET(set_ngr_draw_state_hook)
